@@ -1,0 +1,82 @@
+using UnityEngine;
+
+public class DataManager : MonoBehaviour {
+
+	public static DataManager Instance = null;
+
+	[HideInInspector]
+	public int dress = 0;
+
+	[HideInInspector]
+	public int shoes = 0;
+
+	[HideInInspector]
+	public int eyes = 0;
+
+	[HideInInspector]
+	public int hairs = 0;
+
+	[HideInInspector]
+	public int glasses = 0;
+
+	/// <summary>
+	/// Each load overwrites Instance with the newest copy, and DontDestroyOnLoad keeps it across
+	/// scenes. A key that was never saved reads as 0.
+	/// </summary>
+	void Awake () {
+		DontDestroyOnLoad(this);
+		Instance = this;
+		dress = PlayerPrefs.GetInt("dress", 0);
+		shoes = PlayerPrefs.GetInt("shoes", 0);
+		eyes = PlayerPrefs.GetInt("eyes", 0);
+		hairs = PlayerPrefs.GetInt("hairs", 0);
+		glasses = PlayerPrefs.GetInt("glasses", 0);
+	}
+
+	void Start () {
+		// Unlock flags are keyed by the enum name plus an index. Indices between the ranges are
+		// skipped, such as 2 to 7 for DRESS, so those flags keep whatever value is stored.
+		for(int i=0; i < 2; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.DRESS.ToString()+i, 0);
+		}
+		for(int i=8; i < 36; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.DRESS.ToString()+i, 0);
+		}
+		for(int i=0; i < 3; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.EYES.ToString()+i, 0);
+		}
+		for(int i=0; i < 3; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.GLASSES.ToString()+i, 0);
+		}
+		for(int i=9; i < 16; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.GLASSES.ToString()+i, 0);
+		}
+		for(int i=0; i < 2; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.HAIRS.ToString()+i, 0);
+		}
+		for(int i=8; i < 23; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.HAIRS.ToString()+i, 0);
+		}
+		for(int i=0; i < 4; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.SHOES.ToString()+i, 0);
+		}
+		for(int i=10; i < 32; i++){
+			PlayerPrefs.SetInt(Constants.DressUpItemType.SHOES.ToString()+i, 0);
+		}
+	}
+
+	/// <summary>
+	/// Awake reads these same key names back.
+	/// </summary>
+	public void Save(){
+		PlayerPrefs.SetInt("dress", dress);
+		PlayerPrefs.SetInt("shoes", shoes);
+		PlayerPrefs.SetInt("eyes", eyes);
+		PlayerPrefs.SetInt("hairs", hairs);
+		PlayerPrefs.SetInt("glasses", glasses);
+	}
+	
+	void Update () {
+	
+	}
+}
