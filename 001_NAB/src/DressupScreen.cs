@@ -8,6 +8,8 @@ public class DressupScreen : MonoBehaviour {
 
 	public Character character;
 
+	public GameObject paintingButton;
+
 	void Start () {
 		// The sibling may be missing, and then modeSelectionScreen stays null, so OnClickHome
 		// depends on it being found.
@@ -27,6 +29,10 @@ public class DressupScreen : MonoBehaviour {
 
 	void OnDisable () {
 
+	}
+
+	void ShowPaintingButton(){
+		paintingButton.SetActive(true);
 	}
 
 	public void OnClickPainting(){
