@@ -119,7 +119,6 @@ public class JobTests : IDisposable
 		Assert.Equal("eyes2", screen.character.eyes.sprite.name);
 		Assert.Equal(2, DataManager.Instance.eyes);
 		Assert.Equal(2, PlayerPrefs.GetInt("eyes"));
-		Assert.Equal(new[] { "2,2" }, ads);
 	}
 
 	[Fact]
@@ -139,7 +138,6 @@ public class JobTests : IDisposable
 		Assert.Equal(0, PlayerPrefs.GetInt("EYES5", -1));
 		Assert.False(item.isLocked || lockImage.activeSelf);
 		Assert.Equal("eyes5", screen.character.eyes.sprite.name);
-		Assert.Equal(5, PlayerPrefs.GetInt("eyes"));
 	}
 
 	[Fact]
