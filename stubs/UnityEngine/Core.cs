@@ -26,10 +26,11 @@ namespace UnityEngine
 
 	public class HideInInspector : Attribute { }
 
-	/// <summary>Kept in a file under Application.persistentDataPath, written at each change.</summary>
+	/// <summary>Kept in a file under Application.persistentDataPath, written by Save and when the program quits.</summary>
 	public static class PlayerPrefs
 	{
 		static Dictionary<string, int> prefs;
+		static PlayerPrefs() { AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save(); }
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt"); } }
 
 		static Dictionary<string, int> Prefs
@@ -43,8 +44,8 @@ namespace UnityEngine
 		}
 
 		public static int GetInt(string key, int defaultValue = 0) { return Prefs.TryGetValue(key, out int v) ? v : defaultValue; }
-		public static void SetInt(string key, int value) { Prefs[key] = value; Save(); }
-		public static void DeleteAll() { Prefs.Clear(); Save(); }
+		public static void SetInt(string key, int value) { Prefs[key] = value; }
+		public static void DeleteAll() { Prefs.Clear(); }
 
 		public static void Save()
 		{
