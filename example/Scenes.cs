@@ -15,6 +15,8 @@ public static class Scenes
 	/// <summary>Every scene root built, so that a test can destroy them.</summary>
 	public static readonly List<GameObject> Roots = new List<GameObject>();
 
+	static readonly List<GameObject> unloaded = new List<GameObject>();
+
 	/// <summary>The managers every scene uses: DataManager and SoundController with blank clips.</summary>
 	public static void Managers()
 	{
@@ -123,7 +125,7 @@ public static class Scenes
 	static GameObject Root(string name)
 	{
 		GameObject root = Prefab(name);
-		Roots.Add(root);
+		unloaded.Add(root);
 		return root;
 	}
 
@@ -141,6 +143,11 @@ public static class Scenes
 		return child.AddComponent<T>();
 	}
 
-	/// <summary>Activates the scene's roots, which wakes what is on them.</summary>
-	static void Load() { Roots.ForEach(root => root.SetActive(true)); }
+	/// <summary>Activates the roots built since the last load, which wakes what is on them.</summary>
+	static void Load()
+	{
+		unloaded.ForEach(root => root.SetActive(true));
+		Roots.AddRange(unloaded);
+		unloaded.Clear();
+	}
 }
