@@ -93,22 +93,28 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject root = original as GameObject ?? ((Component)(Object)original).gameObject;
 			GameObject copy = Copy(root, null, map);
-			foreach (var pair in map.Where(p => p.Key is Component))
-				for (Type t = pair.Key.GetType(); t != typeof(Component); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						object v = f.GetValue(pair.Key);
-						if (v is Array array)
-						{
-							var a = (Array)array.Clone();
-							for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map), i);
-							v = a;
-						}
-						else if (v != null && !(v is string) && !(v is Object) && !v.GetType().IsValueType) continue;
-						f.SetValue(pair.Value, Remap(v, map));
-					}
+			foreach (var pair in map.Where(p => p.Key is Component)) CopyFields(pair.Key, pair.Value, map);
 			copy.SetActive(true);
 			return (T)map[original];
+		}
+
+		/// <summary>Values, strings and object references (remapped into the copy) are copied, arrays as new
+		/// arrays; any other reference, such as a listener list, is left as the copy's constructor made it.</summary>
+		static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
+		{
+			for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object v = f.GetValue(from);
+					if (v is Array array)
+					{
+						var a = (Array)array.Clone();
+						for (int i = 0; i < a.Length; i++) a.SetValue(Remap(a.GetValue(i), map), i);
+						v = a;
+					}
+					else if (v != null && !(v is string) && !(v is Object) && !v.GetType().IsValueType) continue;
+					f.SetValue(to, Remap(v, map));
+				}
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map) { return v is Object o && map.TryGetValue(o, out Object n) ? n : v; }
