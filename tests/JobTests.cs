@@ -59,12 +59,14 @@ public class JobTests : IDisposable
 	{
 		string[] keys = { "dress", "shoes", "eyes", "hairs", "glasses" };
 		Func<int[]> outfit = () => new[] { DataManager.Instance.dress, DataManager.Instance.shoes, DataManager.Instance.eyes, DataManager.Instance.hairs, DataManager.Instance.glasses };
+		Dispose();
 		for (int i = 0; i < 5; i++) PlayerPrefs.SetInt(keys[i], i + 1);
 		Scenes.Managers();
 		Assert.Equal(new[] { 1, 2, 3, 4, 5 }, outfit());
 		DataManager.Instance.dress = 9;
 		DataManager.Instance.glasses = 7;
 		DataManager.Instance.Save();
+		Dispose();
 		Scenes.Managers();
 		Assert.Equal(new[] { 9, 2, 3, 4, 7 }, outfit());
 

@@ -20,10 +20,14 @@ public class DataManager : MonoBehaviour {
 	public int glasses = 0;
 
 	/// <summary>
-	/// Each load overwrites Instance with the newest copy, and DontDestroyOnLoad keeps it across
-	/// scenes. A key that was never saved reads as 0.
+	/// The first copy is Instance, and DontDestroyOnLoad keeps it across scenes; a copy that a later
+	/// load brings destroys itself. A key that was never saved reads as 0.
 	/// </summary>
 	void Awake () {
+		if (Instance) {
+			Destroy(gameObject);
+			return;
+		}
 		DontDestroyOnLoad(this);
 		Instance = this;
 		dress = PlayerPrefs.GetInt("dress", 0);
@@ -34,6 +38,7 @@ public class DataManager : MonoBehaviour {
 	}
 
 	void Start () {
+		if (Instance != this) return;
 		// Unlock flags are keyed by the enum name plus an index. Indices between the ranges are
 		// skipped, such as 2 to 7 for DRESS, so those flags keep whatever value is stored.
 		for(int i=0; i < 2; i++){

@@ -58,13 +58,12 @@ public class SelectionsScreen : MonoBehaviour
         for (int i = 0; i < sketchButtons.Length; i++)
         {
             Button button = sketchButtons[i];
-            if (button != null)
-            {
-                // Copy the loop variable so each listener keeps its own index.
-                int dummy = i;
-                button.onClick.AddListener(
-                    () => { OnClickSketch(dummy); });
-            }
+            if (button == null)
+                continue;
+            // Copy the loop variable so each listener keeps its own index.
+            int dummy = i;
+            button.onClick.AddListener(
+                () => { OnClickSketch(dummy); });
 
             button.transform.GetChild(0).GetComponent<RawImage>().texture = textures[i];
             button.transform.GetChild(1).GetComponent<Image>().sprite = kidSprites[ints[i]];

@@ -19,7 +19,8 @@ public class SoundController : MonoBehaviour {
 	private AudioSource audioSource;
 
 	void Awake () {
-		instance = this;
+		if (!instance)
+			instance = this;
 		audioSource = GetComponent<AudioSource>();
 	}
 
