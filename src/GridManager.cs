@@ -25,9 +25,9 @@ public class GridManager : MonoBehaviour
 
     private Constants.DressUpItemType currentItemType;
 
-    private DressUpItem dressupToUnclock = null;
+    private DressUpItem dressupToUnlock = null;
 
-    private int time=0;
+    private int sideItemClickCount=0;
 
     public int ClickTime;
     #endregion
@@ -79,9 +79,7 @@ public class GridManager : MonoBehaviour
         currentItemType = itemType;
 
         var itemInt = (int)itemType;
-        var transform = grid.transform;
-        
-        foreach (Transform child in transform)
+        foreach (Transform child in grid.transform)
         {
             // Destroy is deferred to the end of the frame, so removing children while iterating
             // them is allowed.
@@ -119,16 +117,16 @@ public class GridManager : MonoBehaviour
             }
             items.Add(nItem);
 
-            var tempTransform = nItem.transform;
-            tempTransform.SetParent(grid.transform);
+            var itemTransform = nItem.transform;
+            itemTransform.SetParent(grid.transform);
             // SetParent keeps the world transform by default, so scale and z are reset to fit the
             // grid.
-            tempTransform.localScale = Vector3.one;
-            var localPosition = tempTransform.localPosition;
+            itemTransform.localScale = Vector3.one;
+            var localPosition = itemTransform.localPosition;
             localPosition.z = 0;
-            tempTransform.localPosition = localPosition;
+            itemTransform.localPosition = localPosition;
             // nItem is declared inside the loop, so each listener captures its own item.
-            tempTransform.GetComponent<Button>().onClick.AddListener (delegate() {
+            itemTransform.GetComponent<Button>().onClick.AddListener (delegate() {
                 OnClickGridItem(nItem.gameObject);
             });
 
@@ -154,12 +152,12 @@ public class GridManager : MonoBehaviour
                 // The counter is shared by dress, hair and shoes, so only every second tap among
                 // them requests an ad. Eyes and glasses always request one and leave the counter
                 // alone.
-                if (time % 2 == 0)
+                if (sideItemClickCount % 2 == 0)
                 {
                     SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B3, string.Empty);
                 }
                 
-                time++;
+                sideItemClickCount++;
             break;
             case "EyesButton":
                 createGrid(Constants.DressUpItemType.EYES);
@@ -171,23 +169,23 @@ public class GridManager : MonoBehaviour
                 break;
             case "HairsButton":
                 createGrid(Constants.DressUpItemType.HAIRS);
-                if (time % 2 == 0)
+                if (sideItemClickCount % 2 == 0)
                 {
                     SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B3, string.Empty);
                 }
-                time++;
+                sideItemClickCount++;
                 break;
             case "ShoesButton":
                 createGrid(Constants.DressUpItemType.SHOES);
-                if (time % 2 == 0)
+                if (sideItemClickCount % 2 == 0)
                 {
                     SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B3, string.Empty);
                 }
-                time++;
+                sideItemClickCount++;
                 break;
         }
 
-        print("OnClickGridSideItem=" + time);
+        print("OnClickGridSideItem=" + sideItemClickCount);
     }
 
     public void OnClickGridItem(GameObject gameobject)
@@ -196,7 +194,7 @@ public class GridManager : MonoBehaviour
         if (dressupItem.isLocked)
         {
             // Kept so that onVideoAdCompleted knows which item to unlock and apply.
-            dressupToUnclock = dressupItem;
+            dressupToUnlock = dressupItem;
 
             Debug.Log("dressupItem.isLocked --------------> " );
             
@@ -262,12 +260,12 @@ public class GridManager : MonoBehaviour
     public void onVideoAdCompleted()
     {
         SoundController.PlayApplauseFX(1f);
-        // Needs a locked item tapped first; otherwise dressupToUnclock is null.
-        unlockDressupItemType(dressupToUnclock.itemType, dressupToUnclock.itemIndex);
-        dressupToUnclock.isLocked = false;
-        var lockImage = dressupToUnclock.transform.Find("lock");
+        // Needs a locked item tapped first; otherwise dressupToUnlock is null.
+        unlockDressupItemType(dressupToUnlock.itemType, dressupToUnlock.itemIndex);
+        dressupToUnlock.isLocked = false;
+        var lockImage = dressupToUnlock.transform.Find("lock");
         lockImage.gameObject.SetActive(false);
-        character.changeDressUpItem(dressupToUnclock);
+        character.changeDressUpItem(dressupToUnlock);
     }
 
     #endregion

@@ -50,10 +50,10 @@ public class SelectionsScreen : MonoBehaviour
 
     void Start()
     {
-        // Nine entries with values 0–5 index kidSprites; ints[i] is read once per button, so there
-        // must be no more than nine buttons.
-        int[] ints = { 0, 1, 2, 3, 4, 5, 0, 1, 2};
-        ints = ShuffleArray(ints);
+        // Nine entries with values 0–5 index kidSprites; kidSpriteIndices[i] is read once per button,
+        // so there must be no more than nine buttons.
+        int[] kidSpriteIndices = { 0, 1, 2, 3, 4, 5, 0, 1, 2};
+        kidSpriteIndices = ShuffleArray(kidSpriteIndices);
 
         for (int i = 0; i < sketchButtons.Length; i++)
         {
@@ -61,12 +61,12 @@ public class SelectionsScreen : MonoBehaviour
             if (button == null)
                 continue;
             // Copy the loop variable so each listener keeps its own index.
-            int dummy = i;
+            int sketchIndex = i;
             button.onClick.AddListener(
-                () => { OnClickSketch(dummy); });
+                () => { OnClickSketch(sketchIndex); });
 
             button.transform.GetChild(0).GetComponent<RawImage>().texture = textures[i];
-            button.transform.GetChild(1).GetComponent<Image>().sprite = kidSprites[ints[i]];
+            button.transform.GetChild(1).GetComponent<Image>().sprite = kidSprites[kidSpriteIndices[i]];
             // Sketches 0–4 are always free; the others need a key such as "UNLOCK_PREFS7" set to
             // 1.
             if(PlayerPrefs.GetInt(UNLOCK_PREFS + i, 0) == 1 || i == 0 || i == 1 || i == 2 || i == 3 || i == 4)
