@@ -103,7 +103,7 @@ public class SelectionsScreen : MonoBehaviour
 
     public void OnClickHome()
     {
-        SDKManager.GetInstance().AdShowRequest_Unity(2, 2);
+        SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B2);
         LoadHomeLevel();
     }
 
@@ -119,7 +119,7 @@ public class SelectionsScreen : MonoBehaviour
 
         // LoadLevel does not unload this scene immediately, so the ad request below still runs.
         LoadNextLevel();
-        SDKManager.GetInstance().AdShowRequest_Unity(2, 2);
+        SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B2);
     }
 
 	public void UnlockSketck(){

@@ -52,7 +52,7 @@ namespace NAB
 
         public void OnClickLevel()
         {
-            SDKManager.GetInstance().AdShowRequest_Unity(2, 2);
+            SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B2);
             // Scene index 3 is fixed here, separate from mainMenuLevelIndex.
             Application.LoadLevel(3);
         }

@@ -35,7 +35,7 @@ namespace ixbeZa
 		// use toggle to change brush mode
 		public void SetMode()
 		{
-			SDKManager.GetInstance().AdShowRequest_Unity(2, 2);
+			SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B2);
 
 			if (GetComponent<Toggle>().isOn)
 			{
@@ -51,7 +51,7 @@ namespace ixbeZa
 
 		public void OnClickEraser()
 		{
-			SDKManager.GetInstance().AdShowRequest_Unity(2, 2);
+			SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B2);
 
 			mobilePaint.SetDrawModeBrush();
 			// Erasing is brush mode painting with clearColor, not a separate draw mode.
@@ -61,7 +61,7 @@ namespace ixbeZa
 
 		public void OnClickFillAndShape(bool isOn)
 		{
-			SDKManager.GetInstance().AdShowRequest_Unity(2, 2);
+			SDKManager.GetInstance().AdShowRequest_Unity(2, (int)ButtonType.B2);
 
 			 if (isOn && mobilePaint.paintColor == Color.white) mobilePaint.paintColor =  Color.red;
 		}
